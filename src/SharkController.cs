@@ -19,6 +19,7 @@ public class SharkController : MonoBehaviour
     public float accelInput;
     float temp_speed,temp_swim_speed;
     public bool isWater;
+    bool isGround;
 
     internal float _steerInput;
     internal float _accelInput;
@@ -47,6 +48,11 @@ public class SharkController : MonoBehaviour
         Inputs();
         // A constant small push along local forward each frame, on top of the input forces.
         rbdy.AddRelativeForce(Vector3.forward, ForceMode.Force);
+    }
+
+    void FixedUpdate()
+    {
+        isGround = false;
     }
 
     private void OnTriggerEnter(Collider col)
@@ -88,6 +94,7 @@ public class SharkController : MonoBehaviour
         if (col.gameObject.layer == 0)
         {
             accelInput = 0;
+            isGround = true;
         }
     }
 
@@ -97,7 +104,7 @@ public class SharkController : MonoBehaviour
     void Inputs()
     {
         steerInput = CrossPlatformInputManager.GetAxis("Horizontal");
-        accelInput = CrossPlatformInputManager.GetAxis("Vertical");
+        accelInput = isGround ? 0 : CrossPlatformInputManager.GetAxis("Vertical");
 
         if (CrossPlatformInputManager.GetButtonDown("SwimFaster"))
         {
