@@ -87,7 +87,7 @@ public class Transformation : MonoBehaviour
         TransformerControls.blocksRaycasts = false;
         // The jet camera starts where the robot camera was, so the view carries on.
         JetCamera.transform.position = TransformerCamera.transform.position;
-        Animation.transform.position = new Vector3(Transformer.transform.position.x, Transformer.transform.position.y, Transformer.transform.position.z);
+        Animation.transform.position = Transformer.transform.position;
         Animation.transform.rotation = Transformer.transform.rotation;       
         Animation.transform.localScale = Transformer.transform.localScale; 
         Animation.SetActive(true);
