@@ -132,7 +132,7 @@ public class SharkController : MonoBehaviour
 
         // With defaults at full steer, the sideways force is 10 × 2 = 20, and the forward force
         // equals the current speed.
-        rbdy.AddRelativeForce(steerInput * steerslide * 2f, 0f, 1f * speed, ForceMode.Force);
+        rbdy.AddRelativeForce(steerInput * steerslide * 2f, 0f, speed, ForceMode.Force);
         // Vertical input pitches and horizontal input yaws.
         rbdy.AddRelativeTorque(accelInput * turnspeed, steerInput * turnspeed, 0f);
     }
